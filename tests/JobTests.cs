@@ -117,6 +117,11 @@ public class JobTests
         Run(5);
         Game.Hold("w", 20);
         Assert.Equal(1, Count("Jump plays"));
+        Game.Load(1);
+        O("Ground").transform.position.x = 49;
+        Game.Hold("a", 20);
+        Game.Hold("w", 5);
+        Assert.Equal(1, Count("Jump plays"));
     }
 
     [Fact]

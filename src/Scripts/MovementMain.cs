@@ -71,6 +71,7 @@ public class MovementMain : MonoBehaviour
     {
         if (other.tag =="Ground")
         {
+            onGround = false;
             Anim.SetBool("OnGround", false);
         }
     }

@@ -5,11 +5,11 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // Each test loads a scene as example/ builds it and plays it as a player would, with held keys and clicks.
-public class JobTests
+public class GameTests
 {
     readonly StringWriter log = new();
 
-    public JobTests() => Console.SetOut(log);
+    public GameTests() => Console.SetOut(log);
 
     static GameObject O(string name) => Engine.Objects.Find(o => o.name == name);
     static Animator A(string name) => O(name).GetComponent<Animator>();
